@@ -1,0 +1,20 @@
+using UnityEngine;
+using VelriNex;
+
+public class DispHomeButtonChange : MonoBehaviour {
+	public Sprite[] sprites = new Sprite[2];
+	SpriteRenderer sr;
+
+	void Start () {
+		sr = GetComponent<SpriteRenderer>();
+	}
+
+	void Update () {
+		// Both branches assign the same sprite.
+		if(App.sceneName == "HomeScene"){
+			sr.sprite = sprites[1];
+		}else{
+			sr.sprite = sprites[1];
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using VelriNex;
+using UnityEngine;
+
+public class ForceCustomUserData : MonoBehaviour {
+
+  // Use this for initialization
+  private void Start () {
+  }
+  
+  // Update is called once per frame
+  private void Update () {
+  }
+}
