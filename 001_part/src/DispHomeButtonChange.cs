@@ -10,11 +10,10 @@ public class DispHomeButtonChange : MonoBehaviour {
 	}
 
 	void Update () {
-		// Both branches assign the same sprite.
 		if(App.sceneName == "HomeScene"){
 			sr.sprite = sprites[1];
 		}else{
-			sr.sprite = sprites[1];
+			sr.sprite = sprites[0];
 		}
 	}
 }

@@ -441,9 +441,8 @@ public class GameRoot : MonoBehaviour {
                     }
                 }
                 int destroy_cnt = 10;
-                // TryParse writes 0 when the binding is missing or not a number, so the default of
-                // 10 is lost and the destroy_cnt > 0 check then shows no ad.
-                int.TryParse(Server.GetBind("destroy_interval_interstitial_cnt"), out destroy_cnt);
+                // A missing or non-numeric binding keeps the default of 10.
+                if (!int.TryParse(Server.GetBind("destroy_interval_interstitial_cnt"), out destroy_cnt)) destroy_cnt = 10;
                 if (destroy_cnt > 0 && App.winCnt % destroy_cnt == 0 && AdManager.ins != null) {
                     AdManager.ins.ShowInterstitial("destroy_inter");
                 }
@@ -598,9 +597,9 @@ public class GameRoot : MonoBehaviour {
             }, true);
         }
         int floor_cnt = 10;
-        int.TryParse(Server.GetBind("floor_interval_interstitial_cnt"), out floor_cnt);
-        // As with destroy_cnt, a failed parse gives 0 and no interstitial; with 10, game over on
-        // floors 10, 20, 30 shows one.
+        if (!int.TryParse(Server.GetBind("floor_interval_interstitial_cnt"), out floor_cnt)) floor_cnt = 10;
+        // As with destroy_cnt, a failed parse keeps 10; with 10, game over on floors 10, 20, 30
+        // shows one.
         if (floor_cnt > 0 && App.floor % floor_cnt == 0) {
             AdManager.ins.ShowInterstitial("floor_inter", null);
         }
@@ -663,7 +662,7 @@ public class GameRoot : MonoBehaviour {
 			App.boostTimer -= Time.deltaTime;
 			// When the boost runs out, the multiplier returns to 1.0.
 			if(App.boostTimer <= 0f) {
-				App.isUpdatedCharaSpeed = true;
+				App.isUpdatedCharaSpeed = false;
 				App.prodBoostSpeed = 1.0f;
 			}
 		}
@@ -673,7 +672,7 @@ public class GameRoot : MonoBehaviour {
 
 	void UpdateProdSpeed() {
 		// The speed is recomputed only when isUpdatedCharaSpeed is false; UpdateBoost sets it to
-		// true when the boost ends.
+		// false when the boost ends.
 		if (App.isUpdatedCharaSpeed == false) {
 			double charaProdSpeed = 0.0f;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 
-public class stageGage : MonoBehaviour
+public class StageGage : MonoBehaviour
 {
     Image effect;
 
