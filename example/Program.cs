@@ -19,6 +19,12 @@ class Program {
 		Image gageImage = gage.AddComponent<Image>();
 		gage.AddComponent<StageGage>();
 
+		Action<int> print = second => Console.WriteLine(
+			"{0,2}s loading {1} tutorial done {2} floor {3} stage {4} enemy {5} team {6:F0} gauge {7:F2} chips {8} scene {9} popup {10}",
+			second, App.isLoadingAnim, App.isTutorial[TutorialController.tutorialMAX], App.floor, App.stage, hpText.text,
+			App.friendHP, gageImage.fillAmount, User.chip, App.sceneName, App.nowPopupObj != null ? App.nowPopupObj.name : "-");
+		Scene.Play(1, 1f / 60);
+		print(0);
 		for (int second = 1; second <= 60; second++) {
 			if (second == 2) {
 				// The player finishes the tutorial with the special attack.
@@ -31,9 +37,7 @@ class Program {
 				}
 				Scene.Play(1, 1f / 60);
 			}
-			Console.WriteLine("{0,2}s loading {1} tutorial done {2} floor {3} stage {4} enemy {5} team {6:F0} gauge {7:F2} chips {8} scene {9} popup {10}",
-				second, App.isLoadingAnim, App.isTutorial[TutorialController.tutorialMAX], App.floor, App.stage, hpText.text,
-				App.friendHP, gageImage.fillAmount, User.chip, App.sceneName, App.nowPopupObj != null ? App.nowPopupObj.name : "-");
+			print(second);
 			if (App.nowPopupObj != null && App.nowPopupObj.name == "TutorialPopup") {
 				// The player closes the tutorial page.
 				UnityEngine.Object.Destroy(App.nowPopupObj);
