@@ -12,7 +12,6 @@ public class UserDataManager : MonoBehaviour {
 		User.SetData("floor", App.floor);
 		User.SetData("stage", App.stage);
 		User.SetData("loopcnt", App.loopcnt);
-		User.SetData("tapCnt", App.tapCnt);
 		User.SetData("spAttackTimer", App.spAttackTimer);
 		User.SetData("boostTimer", App.boostTimer);
 		User.SetData("prodBoostSpeed", App.prodBoostSpeed);
@@ -22,7 +21,6 @@ public class UserDataManager : MonoBehaviour {
 		User.GetData("floor", ref App.floor);
 		User.GetData("stage", ref App.stage);
 		User.GetData("loopcnt", ref App.loopcnt);
-		User.GetData("tapCnt", ref App.tapCnt);
 		User.GetData("spAttackTimer", ref App.spAttackTimer);
 		User.GetData("boostTimer", ref App.boostTimer);
 		User.GetData("prodBoostSpeed", ref App.prodBoostSpeed);
