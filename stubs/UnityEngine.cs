@@ -38,11 +38,20 @@ namespace UnityEngine {
 	}
 
 	public class GameObject : Object {
-		public Transform transform;
+		Transform body;
 		public bool activeSelf = true;
 		internal List<Component> components = new List<Component>();
 
 		public GameObject (string name) : this(name, true) {
+		}
+
+		// A destroyed object throws when it is read, as in Unity.
+		public Transform transform {
+			get {
+				if (destroyed) throw new NullReferenceException(name + " is destroyed");
+				return body;
+			}
+			private set { body = value; }
 		}
 
 		internal GameObject (string name, bool inScene) {
@@ -343,17 +352,22 @@ namespace UnityEngine {
 			routines.Add(routine);
 		}
 
+		// OnDestroy runs once, before the object is gone.
 		static void Remove (Object obj) {
-			obj.destroyed = true;
+			if (obj.destroyed) return;
 			if (obj is Component component) {
+				Call(component, "OnDestroy");
+				obj.destroyed = true;
 				component.gameObject.components.Remove(component);
 				return;
 			}
 			GameObject gameObject = (GameObject)obj;
+			foreach (Component part in gameObject.components.ToList()) Call(part, "OnDestroy");
 			objects.Remove(gameObject);
 			gameObject.transform.parent = null;
-			foreach (Component part in gameObject.components) part.destroyed = true;
 			foreach (Transform child in gameObject.transform.children.ToList()) Remove(child.gameObject);
+			obj.destroyed = true;
+			foreach (Component part in gameObject.components) part.destroyed = true;
 		}
 	}
 }

@@ -34,10 +34,12 @@ public class ComponentTests {
 		GameObject root = new GameObject("Charas");
 		SpriteRenderer[] images = new SpriteRenderer[2];
 		for (int i = 0; i < 2; i++) {
-			GameObject image = Child(Child(Child(root, "Chara_" + i), "AnimRoot"), "Image");
+			GameObject image = Child(Child(Child(root, "Chara_" + i * 2), "AnimRoot"), "Image");
 			image.transform.position = new Vector3(0, 5 - i * 4, 0);
 			images[i] = image.AddComponent<SpriteRenderer>();
 		}
+		// Chara_1 has no image, so the list holds a null entry.
+		Child(root, "Chara_1");
 		root.AddComponent<AutoOrderInLayer>();
 		Game.Play(0.02f);
 		Assert.Equal(-51, images[0].sortingOrder);
@@ -172,6 +174,15 @@ public class ComponentTests {
 		Assert.InRange(texts[0].color.a, 0.4f, 0.6f);
 		Game.Play(1.1f);
 		Assert.True(texts[0] == null);
+		// Numbers destroyed before their time is up, as at a scene change, leave room for new ones.
+		for (int i = 0; i < texts.Length; i++) texts[i] = new GameObject("Damage").AddComponent<Text>();
+		for (int i = 0; i < 30; i++) texts[i].gameObject.AddComponent<DamageDispNum>();
+		Game.Play(0.02f);
+		for (int i = 0; i < 30; i++) UnityEngine.Object.Destroy(texts[i].gameObject);
+		Game.Play(0.02f);
+		texts[30].gameObject.AddComponent<DamageDispNum>();
+		Game.Play(0.02f);
+		Assert.True(texts[30] != null);
 	}
 
 	[Fact]
@@ -204,6 +215,18 @@ public class ComponentTests {
 		foreach (GameObject effect in effects) if (effect != null) effect.SendMessage("AnimEnd");
 		Game.Play(0.02f);
 		Assert.All(effects, effect => Assert.True(effect == null));
+		// Blood destroyed before its AnimEnd, as at a scene change, leaves room for new blood.
+		for (int i = 4; i < effects.Length; i++) {
+			effects[i] = new GameObject("Effect");
+			effects[i].AddComponent<EffectTishibuki>();
+		}
+		Game.Play(0.02f);
+		foreach (GameObject effect in effects) if (effect != null) UnityEngine.Object.Destroy(effect);
+		Game.Play(0.02f);
+		effects[0] = new GameObject("Effect");
+		effects[0].AddComponent<EffectTishibuki>();
+		Game.Play(0.02f);
+		Assert.True(effects[0] != null);
 	}
 
 	[Fact]
@@ -255,6 +278,9 @@ public class ComponentTests {
 		Game.Play(0.02f);
 		Assert.Equal(new Vector3(16, 18, 5), shadow.transform.position);
 		Assert.Equal(Color.clear, sr.color);
+		UnityEngine.Object.Destroy(enemy);
+		Game.Play(0.04f);
+		Assert.Equal(new Vector3(16, 18, 5), shadow.transform.position);
 	}
 
 	[Fact]

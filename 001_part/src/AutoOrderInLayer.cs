@@ -14,10 +14,11 @@ public class AutoOrderInLayer : MonoBehaviour
 
     /// <summary>
     /// Comparison for List.Sort: ascending by world Y, so the lowest character comes first and ties
-    /// keep no defined order.
+    /// keep no defined order. Null entries go last.
     /// </summary>
     public int posID(Transform a, Transform b)
         {
+        if (a == null || b == null) return (a == null ? 1 : 0) - (b == null ? 1 : 0);
         if (a.transform.position.y > b.transform.position.y) return 1;
         if (a.transform.position.y < b.transform.position.y) return -1;
         return 0;

@@ -10,6 +10,7 @@ public class DamageDispNum : MonoBehaviour {
 	float ay;
 
 	static int dispcnt = 0;
+	bool counted;
 
 	void Start () {
 		// At most 30 numbers are shown at once. Extra ones undo their count and are destroyed at
@@ -21,6 +22,7 @@ public class DamageDispNum : MonoBehaviour {
 			Destroy(this.gameObject);
 			return;
 		}
+		counted = true;
 		vy = 500;
 		ay = 0.9F;
 
@@ -31,7 +33,6 @@ public class DamageDispNum : MonoBehaviour {
 	void Update () {
 		lifetimer -= Time.deltaTime;
 		if(lifetimer < 0){
-			dispcnt--;
 			Destroy(this.gameObject);
 		}else{
 			Vector3 v = transform.position;
@@ -43,5 +44,12 @@ public class DamageDispNum : MonoBehaviour {
 			uitext.color = new Color(uitext.color.r,uitext.color.g,uitext.color.b,lifetimer/2F);
 		}
 
+	}
+
+	// Counted ones decrement however they are destroyed, at the end of their life or with the scene.
+	void OnDestroy () {
+		if(counted){
+			dispcnt--;
+		}
 	}
 }

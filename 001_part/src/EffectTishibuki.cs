@@ -4,6 +4,7 @@ using VelriNex;
 public class EffectTishibuki : MonoBehaviour {
 
 	static int tishibukiCnt = 0;
+	bool counted;
 
 	void Start(){
 		// Caps the live effects near eleven. Rejected ones return before counting, so they never
@@ -13,10 +14,17 @@ public class EffectTishibuki : MonoBehaviour {
 			return;
 		}
 		tishibukiCnt++;
+		counted = true;
 	}
 
 	void AnimEnd () {
-		tishibukiCnt--;
 		Destroy(this.gameObject);
+	}
+
+	// Counted ones decrement however they are destroyed, at AnimEnd or with the scene.
+	void OnDestroy () {
+		if(counted){
+			tishibukiCnt--;
+		}
 	}
 }

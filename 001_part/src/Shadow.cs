@@ -37,8 +37,8 @@ public class Shadow : MonoBehaviour
     private void Update()
         {
         //初期化フラグがたっていないと何もしない関数
-        if (initFlag == false) { return; }
-        // Reads enemy every frame; destroying enemy after init throws here.
+        if (initFlag == false || enemy == null) { return; }
+        // Reads enemy every frame; once enemy is destroyed the shadow stays where it was.
         GetEnemyPos();
         GetColorLink();
         transform.position = setPos;
