@@ -35,12 +35,12 @@ public class CharaPopupMes : MonoBehaviour {
 				break;
 			}
 
-			// Column 7 holds '|'-separated titles, one per evolution level, so it needs at least
-			// evo + 1 entries.
-			string[] titles = App.chara[App.selectPopupCharaID][7].Split("|"[0]);
+			// The TITLE column holds '|'-separated titles, one per evolution level, so it needs at
+			// least evo + 1 entries.
+			string[] titles = App.chara[App.selectPopupCharaID][(int)CHARA_CSV.TITLE].Split("|"[0]);
 			sb.AppendLine(titles[evo]);
 
-			// A locked character (-1) shows the unlock text from column 9, which quotes the
+			// A locked character (-1) shows the unlock text from LOCK_MES, which quotes the
 			// previous character's title. So this branch requires an ID of at least 1.
 			if(App.charaNum[App.selectPopupCharaID] == -1){
 				nowEvo = App.JudgeCharaEvo(App.selectPopupCharaID -1);
@@ -56,22 +56,22 @@ public class CharaPopupMes : MonoBehaviour {
 					break;
 				}
 
-				string[] titles2 = App.chara[App.selectPopupCharaID-1][7].Split("|"[0]);
+				string[] titles2 = App.chara[App.selectPopupCharaID-1][(int)CHARA_CSV.TITLE].Split("|"[0]);
 
-				sb.AppendLine(App.Rep(App.chara[App.selectPopupCharaID][9]).Replace("%chara_title%","" + titles2[evo])
+				sb.AppendLine(App.Rep(App.chara[App.selectPopupCharaID][(int)CHARA_CSV.LOCK_MES]).Replace("%chara_title%","" + titles2[evo])
 				);
 			}else{
 				double cost = 0D;
 				double down = 0D;
 				long charaNum = App.charaNum[App.selectPopupCharaID];
 				// A failed parse leaves cost or down at 0.
-				double.TryParse(App.chara[App.selectPopupCharaID][2], out cost);
-				double.TryParse(App.chara[App.selectPopupCharaID][3], out down);
+				double.TryParse(App.chara[App.selectPopupCharaID][(int)CHARA_CSV.COST], out cost);
+				double.TryParse(App.chara[App.selectPopupCharaID][(int)CHARA_CSV.RATE], out down);
 				cost = Calc.CostChara(cost, charaNum, App.selectPopupCharaID);
 
 
 
-				sb.AppendLine(App.Rep(App.chara[App.selectPopupCharaID][8])
+				sb.AppendLine(App.Rep(App.chara[App.selectPopupCharaID][(int)CHARA_CSV.MES])
 					.Replace("%touchPower%","" + NumberUtility.FormatUnit(App.touchPower,2))
 					.Replace("%charaSpeed_" + App.selectPopupCharaID + "%","" + NumberUtility.FormatUnit(App.charaSpeed[App.selectPopupCharaID],2))
 					.Replace("%chara_cost%","" + NumberUtility.FormatUnit(cost,2))
