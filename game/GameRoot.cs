@@ -107,17 +107,17 @@ public class GameRoot : MonoBehaviour {
 		// The binding is a "|"-separated list of "min-max" floor ranges; range i fills
 		// floorRange[i*2] and floorRange[i*2+1], so "1-50|51-100" gives {1,50,51,100}. An empty
 		// entry leaves both bounds 0.
-		string[] ranges = floor_interstitial_range.Split(char.Parse("|"));
+		string[] ranges = floor_interstitial_range.Split('|');
 		this.floorRange = new int[ranges.Length * 2];
 		for (int i = 0; i < ranges.Length; i++) {
 			if (ranges[i] == string.Empty) continue;
-			string[] range = ranges[i].Split(char.Parse("-"));
+			string[] range = ranges[i].Split('-');
 			this.floorRange[i*2+0] = int.Parse(range[0]);
 			this.floorRange[i*2+1] = int.Parse(range[1]);
 		}
 		//Floor count
 		string floor_interstitial_cnt = Server.GetBind("floor_interstitial_cnt");
-		string[] counts  = floor_interstitial_cnt.Split(char.Parse("|"));
+		string[] counts  = floor_interstitial_cnt.Split('|');
 		// floorCnt and floorCntMAX are indexed like the ranges: entry i of this list is how many
 		// clears inside range i come before an interstitial.
 		this.floorCnt    = new int[counts.Length];
@@ -481,22 +481,20 @@ public class GameRoot : MonoBehaviour {
 
 			ReviewManager.instance.CheckPoint_Stage(App.stage);
 
-			string storyID = "";
-			string setFinalBossFlag = "";
 			// Column 2 of the stage row is the story ID and column 1 the final-boss flag; "-"
 			// means none. App.stage is 1-based here.
-			storyID = App.stagedata[App.stage-1][2];
-			setFinalBossFlag = App.stagedata[App.stage-1][1];
+			string storyID = App.stagedata[App.stage-1][2];
+			string setFinalBossFlag = App.stagedata[App.stage-1][1];
 			//ストーリー用	
 			if(storyID != "-"){
-				int iA;
-				Int32.TryParse (storyID, out iA);
-				App.selectStoryID = iA;
+				int storyIndex;
+				Int32.TryParse (storyID, out storyIndex);
+				App.selectStoryID = storyIndex;
 
 				// -1 marks a story as unread; it moves to 0 once its stage is cleared, and a story
 				// already counted keeps its value.
-				if(App.cntLookedStory[iA]<0){
-					App.cntLookedStory[iA] = 0;
+				if(App.cntLookedStory[storyIndex]<0){
+					App.cntLookedStory[storyIndex] = 0;
 				}
 			}else{
 				App.selectStoryID = 0;
