@@ -31,10 +31,10 @@ namespace VelriNex
 		public static void SetBind(string conf) {
 			bind = new Dictionary<string, string>();
 
-			var tmp_list = conf.Replace("\r", string.Empty).Split(new string[] {"\n"},StringSplitOptions.None);
+			var lines = conf.Replace("\r", string.Empty).Split(new string[] {"\n"},StringSplitOptions.None);
 
-			foreach(var tmp in tmp_list) {
-				var data = tmp.Split(new string[] {","},StringSplitOptions.None);
+			foreach(var line in lines) {
+				var data = line.Split(new string[] {","},StringSplitOptions.None);
 
 				var key = data[0];
 				if(key == string.Empty) {
