@@ -33,10 +33,9 @@ public class CharaPopupBG : MonoBehaviour {
 	}
 
 	void ChangeSprite(string key) {
-		int evo = 1;
 		// Evolution level is stored zero-based but the sprite path uses one-based numbers,
 		// formatted to two digits.
-		evo = App.GetIntCharaEvo(id) + 1;
+		int evo = App.GetIntCharaEvo(id) + 1;
 
 		// Each character in the charaStatus string names one frame. With animChangeCnt 10, frame
 		// index is animCnt/10, so animCnt 25 picks the third character.

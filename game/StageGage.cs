@@ -19,7 +19,7 @@ public class StageGage : MonoBehaviour
         StartCoroutine(IUpdate());
     }
 
-    System.Collections.IEnumerator IUpdate()
+    IEnumerator IUpdate()
     {
         while (true)
         {
@@ -31,7 +31,7 @@ public class StageGage : MonoBehaviour
             CastNum();
             // Progress within the current stage; stage 2 at floor 20 gives (20-10)/(30-10)=0.5. At
             // stageID below 1, both are 0 and the division yields NaN or infinity.
-            percent = (float)(VelriNex.App.floor - tempNum) / (float)(storyNum - tempNum);
+            percent = (float)(VelriNex.App.floor - tempNum) / (storyNum - tempNum);
             percent = Mathf.Clamp01(percent);
             effect.fillAmount = percent;
             yield return new WaitForSeconds(0.1f);
